@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace LANNOTRA {
+    #region Structure
+    public struct FilePattern {
+        public Int16 saveMode;            // Data save file mode.
+        public Int16 saveInterval;        // Auto save file Sampling Interval.
+        public Boolean ifDefaultName;     // True : use default name , False : user setting.
+        public String fileName;           // File name to use.
+        public StreamWriter useLog;       // StreamWriter pointer.
+        public String fileStamp;          // The datetime string when Logger activated.
+    };
+
+    public struct LogPattern {
+        public CIO      io;            // CIO object.
+        /// <summary>
+        /// Tick values come from DateTime ticks, 10,000 per millisecond.
+        /// </summary>
+        public long     preTicks;       // Previous logging file, for check the file used or not.
+        public long     nextCmdTicks;   // Record next delay time.
+        public String   comparedStr;    // Back comparison string.
+        public Int16    compareMode;    // Compare Method. front-end or back-end.
+        public CmdDebug cmdPtn;         // Parameter of command Structure.
+        public UInt32   sendLoopCnt;    // Send command count.
+        public Int16    errType;        // Error type.
+        public UInt32   timeoutCnt;     // Timeout count.
+        public UInt32   errorCnt;       // Error count.
+        public Boolean  finished;       // Check this IO is finished or not.
+    };
+    #endregion
+
+    public class Logger_W32 : IPlugin {
+        public void Execute(CIO io, bool ifOffline) {
+            try {
+                frm_Logger dlg = new frm_Logger();
+                // The dialog result is not used; OK and Cancel both fall through to Dispose.
+                if (dlg.ShowDialog() == DialogResult.OK) {
+                }
+                // Dispose runs only when ShowDialog returns; if the form throws first, the catch
+                // reports the failure but the dialog is not disposed.
+                dlg.Dispose();
+            } catch (Exception ex) {
+                // The event name is the module ID with "Load Form Failed" appended directly, with
+                // no separator, so a handler must match that exact concatenation.
+                EventCenter.Raise(io.module.ID + "Load Form Failed", ex.Message);
+            }
+        }
+    }
+}
