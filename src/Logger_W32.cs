@@ -17,7 +17,7 @@ namespace LANNOTRA {
     public struct LogPattern {
         public CIO      io;            // CIO object.
         /// <summary>
-        /// Tick values come from DateTime ticks, 10,000 per millisecond.
+        /// Tick values are milliseconds from HiResTimer.Value.
         /// </summary>
         public long     preTicks;       // Previous logging file, for check the file used or not.
         public long     nextCmdTicks;   // Record next delay time.

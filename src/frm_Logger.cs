@@ -231,6 +231,9 @@ namespace LANNOTRA
             // The log file name is fileName immediately followed by this stamp, e.g. "Logger" +
             // "<month>_<day>_<hour>.csv".
             fPattern.fileStamp = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ".csv";
+            // The last hour stamp seen, and how often it has changed since Start.
+            string hourStamp = fPattern.fileStamp;
+            int hourChanges = 0;
 
             string path = string.Empty;
             int reportCnt = -1;
@@ -283,7 +286,7 @@ namespace LANNOTRA
                         rt = 0;
                         // The stamp is month_day_hour with no zero padding. It changes at the top
                         // of each hour, and the file-change step below then rolls the log to a new
-                        // file.
+                        // file at every saveInterval-th change, and never for Endless.
                         string logFileStamp = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ".csv";
                         string logTime = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + 
                                            ":" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString() + ":" + DateTime.Now.Millisecond.ToString();
@@ -560,7 +563,12 @@ namespace LANNOTRA
                                     // Before switching, the name of the file just finished is
                                     // added to cboReportList so it can be viewed. The new file
                                     // gets the header again, in append mode as well.
-                                    if (fPattern.fileStamp != logFileStamp)
+                                    if (hourStamp != logFileStamp)
+                                    {
+                                        hourStamp = logFileStamp;
+                                        hourChanges++;
+                                    }
+                                    if (fPattern.fileStamp != logFileStamp && fPattern.saveInterval > 0 && hourChanges % fPattern.saveInterval == 0)
                                     { //fileStamp changed : save to new file
                                         cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);//將下一個回報檔名加到ReportList裏
                                         reportCnt++;

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using LANNOTRA;
+using Utility;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the dialog as the host shows it, through Logger_W32.Execute: the steps run inside the
+/// dialog's message loop, as a person's clicks would. Message boxes are closed and their captions
+/// kept; a file dialog is answered with FileName.
+/// </summary>
+static class Dialog
+{
+    public static readonly string AppPath = FileUtil.GetAppPath();
+    public static List<string> Captions = new List<string>();
+    public static string FileName = "";
+
+    public static void Run(Action<frm_Logger> steps)
+    {
+        Exception failure = null;
+        Captions.Clear();
+        ThreadExceptionEventHandler onError = (s, e) => failure = failure ?? e.Exception;
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+        answer.Tick += (s, e) => Answer();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            Application.Idle -= idle;
+            frm_Logger form = (frm_Logger)Application.OpenForms[0];
+            answer.Start();
+            try { steps(form); }
+            catch (Exception ex) { failure = ex; }
+            form.Close();
+        };
+        Application.ThreadException += onError;
+        Application.Idle += idle;
+        try { new Logger_W32().Execute(new CIO(), false); }
+        finally
+        {
+            Application.ThreadException -= onError;
+            answer.Dispose();
+        }
+        if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
+    }
+
+    static void Answer()
+    {
+        foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+        {
+            if (f is frm_Logger) continue;
+            if (f.GetType().Name == "MessageBoxForm")
+            {
+                Captions.Add(f.Text);
+                f.Close();
+                continue;
+            }
+            foreach (Control c in f.Controls)
+                if (c is ComboBox) { c.Text = FileName; break; }
+            foreach (Control c in f.Controls)
+                if (c is Button && (c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
+        }
+    }
+
+    public static T Get<T>(this frm_Logger form, string name)
+    {
+        return (T)typeof(frm_Logger).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    /// <summary>
+    /// Shows the button's tab, then presses it.
+    /// </summary>
+    public static void Press(this frm_Logger form, string button)
+    {
+        Button b = form.Get<Button>(button);
+        form.Get<TabControl>("tbDataLogger").SelectedTab = (TabPage)b.Parent;
+        b.PerformClick();
+    }
+
+    /// <summary>
+    /// Runs the step once, ms later, from the message loop.
+    /// </summary>
+    public static void Later(int ms, Action step)
+    {
+        System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = ms };
+        t.Tick += (s, e) => { t.Dispose(); step(); };
+        t.Start();
+    }
+
+    /// <summary>
+    /// Presses Start, and Stop ms later from the run loop's event pumping.
+    /// </summary>
+    public static void StartAndStop(this frm_Logger form, int ms)
+    {
+        Later(ms, () => form.Press("btnStop"));
+        form.Press("btnStart");
+    }
+
+    /// <summary>
+    /// The ListView's rows, each as its column texts.
+    /// </summary>
+    public static string[][] Rows(this frm_Logger form)
+    {
+        return form.Get<ListView>("LV").Items.Cast<ListViewItem>()
+            .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()).ToArray();
+    }
+
+    /// <summary>
+    /// The lines of the log chosen in the report list, each split at its commas.
+    /// </summary>
+    public static string[][] LogFile(this frm_Logger form)
+    {
+        return File.ReadAllLines(AppPath + "log_report/" + form.Get<ComboBox>("cboReportList").Text)
+            .Select(l => l.Split(',')).ToArray();
+    }
+
+    /// <summary>
+    /// Puts COM names into both COM port boxes in place of the system's /dev/tty* names.
+    /// </summary>
+    public static void ComPorts(this frm_Logger form, params string[] names)
+    {
+        foreach (string box in new[] { "cboClientPort", "cboComport" })
+        {
+            form.Get<ComboBox>(box).Items.Clear();
+            form.Get<ComboBox>(box).Items.AddRange(names);
+        }
+    }
+
+    /// <summary>
+    /// Fills the editors as a person would and presses Add &gt;&gt;. Indexes are those of the boxes.
+    /// </summary>
+    public static void Add(this frm_Logger form, string port, string send, string expected, int mode = 0,
+        int protocol = 0, string baud = "115200", int format = 0, int checksum = 0, int address = 1, int timeout = 0, int span = 0)
+    {
+        ComboBox client = form.Get<ComboBox>("cboClientPort");
+        client.SelectedIndex = client.FindStringExact(port);
+        form.Get<ComboBox>("cboComport").Text = port;
+        form.Get<ComboBox>("cboProtocol").SelectedIndex = protocol;
+        form.Get<ComboBox>("cboBaudrate").SelectedIndex = form.Get<ComboBox>("cboBaudrate").FindStringExact(baud);
+        form.Get<ComboBox>("cboFormat").SelectedIndex = format;
+        form.Get<ComboBox>("cboChecksum").SelectedIndex = checksum;
+        form.Get<ComboBox>("cboSlotList").SelectedIndex = address;
+        form.Get<ComboBox>("cboTimeout").SelectedIndex = timeout;
+        form.Get<ComboBox>("cboSpan").SelectedIndex = span;
+        form.Get<ComboBox>("cboCmpMode").SelectedIndex = mode;
+        form.Get<TextBox>("txtSendCmd").Text = send;
+        form.Get<TextBox>("txtCmpResponse").Text = expected;
+        form.Press("btnAdd");
+    }
+
+    /// <summary>
+    /// Writes the module table beside the binaries: platform, slot count, then module lines.
+    /// </summary>
+    public static void Modules(int platform, params string[] modules)
+    {
+        File.WriteAllLines(AppPath + "modules.txt", new[] { "platform " + platform, "slots 4" }.Concat(modules));
+    }
+}
