@@ -1161,7 +1161,7 @@ namespace LANNOTRA
             if (configPath != string.Empty)
             {
                 // Every Modify also rewrites the whole list into the last used config file.
-                SaveCmdConfig(configPath, configFile);
+                SaveCmdConfig(configPath, configFile + ".csv");
             }
 
             btnModify.Enabled = false;

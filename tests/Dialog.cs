@@ -63,7 +63,7 @@ static class Dialog
                 continue;
             }
             foreach (Control c in f.Controls)
-                if (c is ComboBox) { c.Text = FileName; break; }
+                if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList) c.Text = FileName;
             foreach (Control c in f.Controls)
                 if (c is Button && (c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
         }
