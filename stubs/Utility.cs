@@ -77,8 +77,8 @@ namespace Utility
         }
 
         /// <summary>
-        /// Asks every address (or slot) at every baud rate, checksum setting and chosen data format
-        /// for its name with DCON; runs until done or until CloseCom closes the port.
+        /// Asks every address (or slot) for its name with DCON, at every chosen data format, baud rate
+        /// and checksum setting; runs until done or until CloseCom closes the port.
         /// </summary>
         static void Search(short port, bool backPlane)
         {
@@ -91,9 +91,9 @@ namespace Utility
             for (int format = 0; format < formats.Length; format++)
             {
                 if (!formats[format]) continue;
-                for (int baud = 10; baud >= 3; baud--)
-                    for (short checksum = 0; checksum <= 1; checksum++)
-                        for (int at = first; at <= last; at++)
+                for (int at = first; at <= last; at++)
+                    for (int baud = 10; baud >= 3; baud--)
+                        for (short checksum = 0; checksum <= 1; checksum++)
                         {
                             CIO io = new CIO();
                             io.usePort = port;

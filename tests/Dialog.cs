@@ -26,34 +26,38 @@ static class Dialog
     public static void Run(Action<frm_Logger> steps)
     {
         Exception failure = null;
+        bool started = false;
         Captions.Clear();
         ThreadExceptionEventHandler onError = (s, e) => failure = failure ?? e.Exception;
-        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-        answer.Tick += (s, e) => Answer();
-        EventHandler idle = null;
-        idle = (s, e) =>
+        EventHandler idle = (s, e) =>
         {
-            Application.Idle -= idle;
-            frm_Logger form = (frm_Logger)Application.OpenForms[0];
-            answer.Start();
+            frm_Logger form = Application.OpenForms.OfType<frm_Logger>().LastOrDefault();
+            if (started || form == null) return;
+            started = true;
             try { steps(form); }
             catch (Exception ex) { failure = ex; }
             form.Close();
         };
         Application.ThreadException += onError;
+        Application.Idle += Answer;
         Application.Idle += idle;
         try { new Logger_W32().Execute(new CIO(), false); }
         finally
         {
+            Application.Idle -= idle;
+            Application.Idle -= Answer;
             Application.ThreadException -= onError;
-            answer.Dispose();
         }
         if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
     }
 
-    static void Answer()
+    /// <summary>
+    /// Closes message boxes and answers file dialogs; an Application.Idle handler, since Idle comes
+    /// in every modal loop (a timer would slow the search's event pumping).
+    /// </summary>
+    public static void Answer(object sender, EventArgs e)
     {
-        foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
         {
             if (f is frm_Logger) continue;
             if (f.GetType().Name == "MessageBoxForm")
@@ -85,22 +89,16 @@ static class Dialog
     }
 
     /// <summary>
-    /// Runs the step once, ms later, from the message loop.
-    /// </summary>
-    public static void Later(int ms, Action step)
-    {
-        System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = ms };
-        t.Tick += (s, e) => { t.Dispose(); step(); };
-        t.Start();
-    }
-
-    /// <summary>
-    /// Presses Start, and Stop ms later from the run loop's event pumping.
+    /// Presses Start, and Stop ms later from the run loop's event pumping (unless the run ended first).
     /// </summary>
     public static void StartAndStop(this frm_Logger form, int ms)
     {
-        Later(ms, () => form.Press("btnStop"));
-        form.Press("btnStart");
+        using (System.Windows.Forms.Timer stop = new System.Windows.Forms.Timer { Interval = ms })
+        {
+            stop.Tick += (s, e) => { stop.Stop(); form.Press("btnStop"); };
+            stop.Start();
+            form.Press("btnStart");
+        }
     }
 
     /// <summary>
