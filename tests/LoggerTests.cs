@@ -10,6 +10,19 @@ public class LoggerTests
 {
     const string Header = "Time,Command Index,COM,Command,Response Data,Compared Data,Response Time,Compare Mode,Result,Send Count,Compared Error Count,Timeout Count";
 
+    /// <summary>
+    /// Runs the steps in a dialog whose COM1 holds a 7060 at address 01 (115200, N81, no checksum).
+    /// </summary>
+    static void WithModuleOnCom1(Action<frm_Logger> steps)
+    {
+        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
+        Dialog.Run(form =>
+        {
+            form.ComPorts("COM1");
+            steps(form);
+        });
+    }
+
     [Fact]
     public void Start_sends_each_command_until_Stop_and_logs_every_reply_with_its_result_and_counts()
     {
@@ -43,10 +56,8 @@ public class LoggerTests
     [Fact]
     public void Each_compare_mode_decides_the_result_and_a_missing_reply_counts_as_a_timeout()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
-        Dialog.Run(form =>
+        WithModuleOnCom1(form =>
         {
-            form.ComPorts("COM1");
             form.Add("COM1", "$01M", "7", mode: 1);
             form.Add("COM1", "$01M", "6", mode: 1);
             form.Add("COM1", "$01M", "7060", mode: 2);
@@ -67,10 +78,8 @@ public class LoggerTests
     [Fact]
     public void Append_keeps_the_earlier_run_and_Log_Error_Only_writes_only_failed_rows()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
-        Dialog.Run(form =>
+        WithModuleOnCom1(form =>
         {
-            form.ComPorts("COM1");
             form.Add("COM1", "$01M", "!017060");
             form.Add("COM1", "$01M", "!017017");
             form.StartAndStop(100);
@@ -91,10 +100,8 @@ public class LoggerTests
     [Fact]
     public void Modbus_RTU_and_ASCII_commands_get_their_replies()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
-        Dialog.Run(form =>
+        WithModuleOnCom1(form =>
         {
-            form.ComPorts("COM1");
             form.Add("COM1", "010300000002", "010304000000013BF3", protocol: 1);
             form.Add("COM1", "010300000002", ":01030400000001F7", protocol: 2);
             form.StartAndStop(100);
@@ -108,10 +115,8 @@ public class LoggerTests
     [Fact]
     public void A_port_that_does_not_open_stops_Start_with_every_port_closed()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
-        Dialog.Run(form =>
+        WithModuleOnCom1(form =>
         {
-            form.ComPorts("COM1", "COM7");
             form.Add("COM1", "$01M", "!017060");
             form.Add("COM7", "$01M", "!017060");
             form.Press("btnStart");
@@ -130,15 +135,13 @@ public class LoggerTests
     [Fact]
     public void A_Modbus_command_that_is_not_hex_is_reported_and_ends_the_run()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
         string raised = null;
         EventCenter.ExceptionHandler onException = (source, message) => raised = source;
         EventCenter.ExceptionEvent += onException;
         try
         {
-            Dialog.Run(form =>
+            WithModuleOnCom1(form =>
             {
-                form.ComPorts("COM1");
                 form.Add("COM1", "01G3", "", protocol: 1);
                 Stopwatch watch = Stopwatch.StartNew();
                 form.StartAndStop(3000);
@@ -156,10 +159,8 @@ public class LoggerTests
     [Fact]
     public void View_reads_a_log_back_into_the_list()
     {
-        Dialog.Modules(0, "COM1 01 115200 N81 0 7060");
-        Dialog.Run(form =>
+        WithModuleOnCom1(form =>
         {
-            form.ComPorts("COM1");
             form.Add("COM1", "$01M", "!017060");
             form.StartAndStop(300);
             form.Get<ListView>("LV").Items.Clear();
