@@ -78,6 +78,16 @@ namespace CommuIO
         }
 
         /// <summary>
+        /// The text without its last two characters if they are its checksum, else null.
+        /// </summary>
+        internal static string StripChecksum(string text)
+        {
+            if (text.Length < 2 || DconChecksum(text.Substring(0, text.Length - 2)) != text.Substring(text.Length - 2))
+                return null;
+            return text.Substring(0, text.Length - 2);
+        }
+
+        /// <summary>
         /// Returns 0 with the reply in rec, 1 when the port is not open, 2 when the reply's
         /// checksum is wrong, 15 when no reply comes.
         /// </summary>
@@ -91,9 +101,8 @@ namespace CommuIO
             reply = reply.TrimEnd('\r');
             if (io.useChecksum == 1)
             {
-                if (reply.Length < 2 || DconChecksum(reply.Substring(0, reply.Length - 2)) != reply.Substring(reply.Length - 2))
-                    return 2;
-                reply = reply.Substring(0, reply.Length - 2);
+                reply = StripChecksum(reply);
+                if (reply == null) return 2;
             }
             byteCnt = (short)reply.Length;
             rec = reply;

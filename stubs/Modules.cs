@@ -88,14 +88,9 @@ namespace Stubs
         public static string Dcon(short port, int[] line, string framed, int checksum)
         {
             string text = framed.TrimEnd('\r');
-            if (checksum == 1)
-            {
-                if (text.Length < 2 || IOAPI.DconChecksum(text.Substring(0, text.Length - 2)) != text.Substring(text.Length - 2))
-                    return null;
-                text = text.Substring(0, text.Length - 2);
-            }
+            if (checksum == 1) text = IOAPI.StripChecksum(text);
             int address;
-            if (text.Length < 3 || "$#%@~".IndexOf(text[0]) < 0
+            if (text == null || text.Length < 3 || "$#%@~".IndexOf(text[0]) < 0
                 || !int.TryParse(text.Substring(1, 2), NumberStyles.HexNumber, null, out address))
                 return null;
             Module m = Read().Find(port, line, address);
