@@ -127,11 +127,9 @@ namespace CommuIO
                 Array.Copy(data, request, request.Length);
                 reply = Modules.Modbus(io.usePort, ports[io.usePort], request);
                 if (reply == null) return 15;
-                ushort crc = Modbus.Crc(reply, reply.Length);
+                reply = Modbus.WithCrc(reply);
                 Array.Copy(reply, p, reply.Length);
-                p[reply.Length] = (byte)crc;
-                p[reply.Length + 1] = (byte)(crc >> 8);
-                byteCnt = (short)(reply.Length + 2);
+                byteCnt = (short)reply.Length;
                 return 0;
             }
             string frame = Encoding.ASCII.GetString(data, 0, len);
@@ -141,7 +139,7 @@ namespace CommuIO
             Array.Resize(ref request, request.Length - 1);
             reply = Modules.Modbus(io.usePort, ports[io.usePort], request);
             if (reply == null) return 15;
-            cmd.rec = ":" + Modbus.ModbusByteToStr(reply, (short)reply.Length) + Modbus.Lrc(reply, reply.Length).ToString("X2");
+            cmd.rec = Modbus.AsciiFrame(reply);
             byteCnt = (short)cmd.rec.Length;
             return 0;
         }
@@ -154,12 +152,7 @@ namespace CommuIO
         /// </summary>
         public static byte[] ModbusStrToByte(string text)
         {
-            byte[] frame = Hex(text);
-            ushort crc = Crc(frame, frame.Length);
-            Array.Resize(ref frame, frame.Length + 2);
-            frame[frame.Length - 2] = (byte)crc;
-            frame[frame.Length - 1] = (byte)(crc >> 8);
-            return frame;
+            return WithCrc(Hex(text));
         }
 
         /// <summary>
@@ -167,13 +160,33 @@ namespace CommuIO
         /// </summary>
         public static byte[] ModbusASCIIToByte(string text)
         {
-            byte[] frame = Hex(text);
-            return Encoding.ASCII.GetBytes(":" + ModbusByteToStr(frame, (short)frame.Length) + Lrc(frame, frame.Length).ToString("X2") + "\r\n");
+            return Encoding.ASCII.GetBytes(AsciiFrame(Hex(text)) + "\r\n");
         }
 
         public static string ModbusByteToStr(byte[] p, short byteCnt)
         {
             return BitConverter.ToString(p, 0, byteCnt).Replace("-", "");
+        }
+
+        /// <summary>
+        /// The frame with its CRC, low byte first.
+        /// </summary>
+        internal static byte[] WithCrc(byte[] frame)
+        {
+            ushort crc = Crc(frame, frame.Length);
+            byte[] framed = new byte[frame.Length + 2];
+            frame.CopyTo(framed, 0);
+            framed[frame.Length] = (byte)crc;
+            framed[frame.Length + 1] = (byte)(crc >> 8);
+            return framed;
+        }
+
+        /// <summary>
+        /// ':', the frame in hex and its LRC, without CR LF.
+        /// </summary>
+        internal static string AsciiFrame(byte[] frame)
+        {
+            return ":" + ModbusByteToStr(frame, (short)frame.Length) + Lrc(frame, frame.Length).ToString("X2");
         }
 
         /// <summary>
