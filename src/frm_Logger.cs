@@ -370,8 +370,15 @@ namespace LANNOTRA
                                     {
                                         EventCenter.Raise("Command String Format Error", e.Message);
                                         // A command that cannot be converted to Modbus bytes ends
-                                        // the whole run loop here.
+                                        // the whole run loop here, closing the log as the end of
+                                        // the loop does.
                                         IOAPI.uart_Close(port);
+                                        if (!fileClosed)
+                                        {
+                                            fPattern.useLog.Flush();
+                                            fPattern.useLog.Close();
+                                        }
+                                        fileClosed = true;
                                         return;
                                     }
                                     // Receive buffer for doModbusCmd. ModbusByteToStr turns its
@@ -1263,7 +1270,6 @@ namespace LANNOTRA
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            loggerList = new List<LogPattern>();
             OpenFileDialog opDlg = new OpenFileDialog();
             opDlg.InitialDirectory = FileUtil.GetAppPath() + "cmd_config\\";
             string path = FileUtil.GetAppPath() + "cmd_config\\";
@@ -1285,6 +1291,7 @@ namespace LANNOTRA
                 // Needs the header plus at least one command line.
                 if (tt.Count > 1)
                 {//若讀取成功,則直接進行資料讀出.
+                    loggerList = new List<LogPattern>();
                     lstCmd.Items.Clear();
 
                     foreach (string s in tt)
@@ -1495,6 +1502,7 @@ namespace LANNOTRA
             {
                 fPattern.useLog.Flush();
                 fPattern.useLog.Close();
+                fileClosed = true;
             }
             try
             {

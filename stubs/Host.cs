@@ -17,6 +17,7 @@ namespace LANNOTRA
     public class ModuleInfo
     {
         public string ID;
+        /// <summary>A slot module reached by its network address; the module table has none.</summary>
         public bool ru87K;
         public string searchedIDResult;
     }

@@ -118,7 +118,6 @@ namespace Utility
                                 continue;
                             io.module.ID = rec.Substring(3);
                             io.module.searchedIDResult = rec;
-                            io.module.ru87K = backPlane && io.module.ID.StartsWith("87");
                             found.Add(io);
                             EventCenter.RaiseFound(io);
                         }
@@ -167,11 +166,12 @@ namespace Utility
         }
 
         /// <summary>
-        /// The lines from start, the header first; count lines, or all for -1. The separator and
-        /// flag are the caller's and change nothing here.
+        /// The lines from start, the header first; count lines, or all for -1; none for a file that
+        /// is not there. The separator and flag are the caller's and change nothing here.
         /// </summary>
         public List<string> ReadAll(int count, char separator, int start, bool flag)
         {
+            if (!File.Exists(file)) return new List<string>();
             List<string> lines = new List<string>(File.ReadAllLines(file));
             lines.RemoveRange(0, Math.Min(start, lines.Count));
             if (count >= 0 && count < lines.Count) lines.RemoveRange(count, lines.Count - count);

@@ -88,6 +88,32 @@ public class CommandListTests
     }
 
     [Fact]
+    public void A_Load_that_is_cancelled_or_reads_no_file_keeps_the_list_and_its_commands()
+    {
+        string dotted = Dialog.AppPath + "cmd_config/a.b.csv";
+        File.WriteAllText(dotted, "");
+        File.Delete(Dialog.AppPath + "cmd_config/a.csv");
+        Dialog.Modules(0, "COM1 01 115200 N81 0 7060", "COM2 0A 9600 N81 0 7017");
+        Dialog.Run(form =>
+        {
+            form.ComPorts("COM1", "COM2");
+            form.Add("COM1", "$01M", "!017060");
+            form.Add("COM2", "$0AM", "!0A7017", baud: "9600", address: 10);
+            foreach (string file in new[] { null, dotted })
+            {
+                Dialog.FileName = file;
+                form.Press("btnLoad");
+                Assert.Equal(new[] { "[0]$01M==>!017060", "[1]$0AM==>!0A7017" }, Commands(form));
+                form.Get<ListBox>("lstCmd").SelectedIndex = 1;
+                Assert.Equal("$0AM", form.Get<TextBox>("txtSendCmd").Text);
+            }
+            form.StartAndStop(100);
+            Assert.Equal(2, form.Rows().Length);
+            Assert.All(form.Rows(), row => Assert.Equal("True", row[5]));
+        });
+    }
+
+    [Fact]
     public void Save_then_Load_in_a_new_dialog_brings_back_the_list_and_each_setting()
     {
         string saved = Dialog.AppPath + "cmd_config/saved";

@@ -15,7 +15,7 @@ using Xunit;
 /// <summary>
 /// Drives the dialog as the host shows it, through Logger_W32.Execute: the steps run inside the
 /// dialog's message loop, as a person's clicks would. Message boxes are closed and their captions
-/// kept; a file dialog is answered with FileName.
+/// kept; a file dialog is answered with FileName, or cancelled when it is null.
 /// </summary>
 static class Dialog
 {
@@ -37,6 +37,8 @@ static class Dialog
             try { steps(form); }
             catch (Exception ex) { failure = ex; }
             form.Close();
+            // A FormClosing handler that throws leaves the dialog open.
+            if (form.Visible) form.Dispose();
         };
         Application.ThreadException += onError;
         Application.Idle += Answer;
@@ -67,9 +69,9 @@ static class Dialog
                 continue;
             }
             foreach (Control c in f.Controls)
-                if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList) c.Text = FileName;
+                if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList) c.Text = FileName ?? "";
             foreach (Control c in f.Controls)
-                if (c is Button && (c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
+                if (c is Button && (FileName == null ? c.Text == "Cancel" : c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
         }
     }
 
@@ -89,13 +91,19 @@ static class Dialog
     }
 
     /// <summary>
-    /// Presses Start, and Stop ms later from the run loop's event pumping (unless the run ended first).
+    /// Presses Start, and Stop (or the window's close box, with close) ms later from the run loop's
+    /// event pumping (unless the run ended first).
     /// </summary>
-    public static void StartAndStop(this frm_Logger form, int ms)
+    public static void StartAndStop(this frm_Logger form, int ms, bool close = false)
     {
         using (System.Windows.Forms.Timer stop = new System.Windows.Forms.Timer { Interval = ms })
         {
-            stop.Tick += (s, e) => { stop.Stop(); form.Press("btnStop"); };
+            stop.Tick += (s, e) =>
+            {
+                stop.Stop();
+                if (close) form.Close();
+                else form.Press("btnStop");
+            };
             stop.Start();
             form.Press("btnStart");
         }

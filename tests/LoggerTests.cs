@@ -133,7 +133,7 @@ public class LoggerTests
     }
 
     [Fact]
-    public void A_Modbus_command_that_is_not_hex_is_reported_and_ends_the_run()
+    public void A_Modbus_command_that_is_not_hex_is_reported_and_ends_the_run_so_that_the_next_run_logs()
     {
         string raised = null;
         EventCenter.ExceptionHandler onException = (source, message) => raised = source;
@@ -147,6 +147,13 @@ public class LoggerTests
                 form.StartAndStop(3000);
                 Assert.True(watch.ElapsedMilliseconds < 2000);
                 Assert.Empty(form.Rows());
+
+                form.Press("btnStop");
+                form.Get<ListBox>("lstCmd").SelectedIndex = 0;
+                form.Press("btnRemove");
+                form.Add("COM1", "$01M", "!017060");
+                form.StartAndStop(100);
+                Assert.Equal("True", form.Rows().Single()[5]);
             });
         }
         finally
@@ -154,6 +161,20 @@ public class LoggerTests
             EventCenter.ExceptionEvent -= onException;
         }
         Assert.Equal("Command String Format Error", raised);
+    }
+
+    [Fact]
+    public void Closing_the_dialog_during_a_run_ends_it_with_the_rows_sent_in_the_log()
+    {
+        WithModuleOnCom1(form =>
+        {
+            form.Add("COM1", "$01M", "!017060");
+            form.StartAndStop(300, close: true);
+
+            string[][] log = form.LogFile();
+            Assert.Equal(Header, string.Join(",", log[0]));
+            Assert.Equal(1 + int.Parse(form.Rows().Single()[6]), log.Length);
+        });
     }
 
     [Fact]

@@ -60,7 +60,7 @@ public class SearchTests : IDisposable
     }
 
     [Fact]
-    public void The_backplane_is_searched_slot_by_slot_leaving_out_IDs_that_start_with_80()
+    public void The_backplane_is_searched_slot_by_slot_leaving_out_IDs_that_start_with_80_and_a_found_module_answers()
     {
         Dialog.Modules(1, "SLOT1 00 115200 N81 0 8041", "SLOT3 00 115200 N81 0 87057");
         Dialog.Run(form =>
@@ -70,6 +70,14 @@ public class SearchTests : IDisposable
             Assert.Equal(new[] { "Slot0", "Slot1", "Slot2", "Slot3" }, form.Get<ComboBox>("cboSlotList").Items.Cast<string>());
             form.Press("btnSearch");
             Assert.Equal(new[] { "S[3],87057" }, Found(form));
+
+            form.Press("btnSearch");
+            form.Get<ListBox>("lstID").SelectedIndex = 0;
+            form.Press("btnAdd");
+            form.StartAndStop(100);
+            string[] row = form.Rows().Single();
+            Assert.Equal("!0087057", row[2]);
+            Assert.Equal("True", row[5]);
         });
     }
 
