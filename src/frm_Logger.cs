@@ -373,12 +373,7 @@ namespace LANNOTRA
                                         // the whole run loop here, closing the log as the end of
                                         // the loop does.
                                         IOAPI.uart_Close(port);
-                                        if (!fileClosed)
-                                        {
-                                            fPattern.useLog.Flush();
-                                            fPattern.useLog.Close();
-                                        }
-                                        fileClosed = true;
+                                        CloseLog();
                                         return;
                                     }
                                     // Receive buffer for doModbusCmd. ModbusByteToStr turns its
@@ -636,14 +631,21 @@ namespace LANNOTRA
                 reportCnt++;
                 cboReportList.SelectedIndex = reportCnt;
             }
-            // Skipped when no log file was opened for this run.
+            CloseLog();
+   
+        }
+
+        /// <summary>
+        /// Flushes and closes the run's log; skipped when no log file was opened for this run.
+        /// </summary>
+        private void CloseLog()
+        {
             if (!fileClosed)
             {
                 fPattern.useLog.Flush();
                 fPattern.useLog.Close();
             }
             fileClosed = true;
-   
         }
 
         private void btnStop_Click(object sender, EventArgs e)
@@ -1498,12 +1500,7 @@ namespace LANNOTRA
             // Clearing runFlag lets the run loop exit once control returns from this handler to
             // its DoEvents call.
             runFlag = false; //停止執行命令 Loop
-            if (!fileClosed)
-            {
-                fPattern.useLog.Flush();
-                fPattern.useLog.Close();
-                fileClosed = true;
-            }
+            CloseLog();
             try
             {
                 // Removes the handlers from the static EventCenter events so they stop reaching
