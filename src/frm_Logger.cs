@@ -431,12 +431,12 @@ namespace LANNOTRA
                                     }
                                     else if (logger.compareMode == 1)//length match
                                     {
-                                        // comparedStr must hold a decimal integer here.
-                                        // Convert.ToInt32 throws FormatException on anything else,
-                                        // including the hint text cboCmpMode_SelectedIndexChanged
-                                        // puts into the box. Example: an expected "7" passes any
+                                        // comparedStr must hold a decimal integer here. Anything
+                                        // else, including the hint text
+                                        // cboCmpMode_SelectedIndexChanged puts into the box, is a
+                                        // mismatch. Example: an expected "7" passes any
                                         // 7-character reply.
-                                        if (rec.Length == Convert.ToInt32(logger.comparedStr))
+                                        if (int.TryParse(logger.comparedStr, out int length) && rec.Length == length)
                                         {
                                             Success = true;
                                         }

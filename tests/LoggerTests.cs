@@ -64,10 +64,11 @@ public class LoggerTests
             form.Add("COM1", "$01M", "7017", mode: 2);
             form.Add("COM1", "$01M", "", mode: 3);
             form.Add("COM1", "$09M", "!097060");
+            form.Add("COM1", "$01M", "Input Data Length", mode: 1);
             form.StartAndStop(100);
 
             string[][] rows = form.Rows();
-            Assert.Equal(new[] { "True", "False", "True", "False", "True", "False" }, rows.Select(r => r[5]));
+            Assert.Equal(new[] { "True", "False", "True", "False", "True", "False", "False" }, rows.Select(r => r[5]));
             Assert.Equal("Timeout Error", rows[5][2]);
             Assert.Equal(rows[5][6], rows[5][8]);
             Assert.Equal(new[] { "String Length Match", "String Length Match", "Partial Match", "Partial Match", "No Compared", "Full Match" },
