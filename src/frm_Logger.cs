@@ -1545,7 +1545,8 @@ namespace LANNOTRA
                 btnSearch.Text = "Start Search";
                 StopSearch(port);
                 int clientIndex = GetClientPortIndex(port);
-                LoadClientIOList(clientIndex); //增加當有Stop Search時, 會自動讀取該Port的 IO List
+                if (clientIndex != -1)
+                    LoadClientIOList(clientIndex); //增加當有Stop Search時, 會自動讀取該Port的 IO List
             }
         }
 

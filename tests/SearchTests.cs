@@ -71,7 +71,9 @@ public class SearchTests : IDisposable
             form.Press("btnSearch");
             Assert.Equal(new[] { "S[3],87057" }, Found(form));
 
+            form.Get<ComboBox>("cboClientPort").SelectedIndex = 1;
             form.Press("btnSearch");
+            form.Get<ComboBox>("cboClientPort").SelectedIndex = 0;
             form.Get<ListBox>("lstID").SelectedIndex = 0;
             form.Press("btnAdd");
             form.StartAndStop(100);
