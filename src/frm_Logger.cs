@@ -303,7 +303,8 @@ namespace LANNOTRA
                         logToFileStr += i.ToString() + ",";
                         startTicks = (long)timer.Value;
                         logger.preTicks = timer.Value;
-                        logger.finished = false;
+                        // A command with span -1 ("Send only one time") stays finished once sent.
+                        logger.finished = logger.nextCmdTicks < 0 && logger.sendLoopCnt > 0;
                         // The span counts from startTicks, taken before the port is reconfigured
                         // and the command sent. The send and the wait for its reply are part of
                         // the span, not added to it.

@@ -32,10 +32,12 @@ public class LoggerTests
             form.ComPorts("COM1", "COM2");
             form.Add("COM1", "$01M", "!017060");
             form.Add("COM2", "$052", "!05000700", baud: "19200", format: 2, checksum: 1);
+            form.Add("COM1", "$01M", "!017060", span: 12);
             form.StartAndStop(700);
 
             string[][] rows = form.Rows();
-            Assert.Equal(2, rows.Length);
+            Assert.Equal(3, rows.Length);
+            Assert.Equal("1", rows[2][6]);
             int sent = int.Parse(rows[0][6]);
             Assert.True(sent >= 2);
             Assert.Equal(new[] { "COM1", "$01M", "!017060", "!017060" }, rows[0].Take(4));
@@ -45,7 +47,7 @@ public class LoggerTests
 
             string[][] log = form.LogFile();
             Assert.Equal(Header, string.Join(",", log[0]));
-            Assert.Equal(1 + 2 * sent, log.Length);
+            Assert.Equal(1 + 2 * sent + 1, log.Length);
             Assert.Equal(new[] { "0", "COM1", "$01M", "!017060", "!017060" }, log[log.Length - 2].Skip(1).Take(5));
             Assert.Equal(new[] { "Full Match", "True", sent.ToString(), "0", "0", "" }, log[log.Length - 2].Skip(7));
             Assert.Equal(new[] { "1", "COM2", "$052", "!05000740", "!05000700" }, log[log.Length - 1].Skip(1).Take(5));
