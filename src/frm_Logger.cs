@@ -1207,10 +1207,11 @@ namespace LANNOTRA
             if (svDlg.ShowDialog() == DialogResult.OK)
             {
                 string fullPath = svDlg.FileName;
-                // Folder and name are split by hand at '\\'. The name gets ".csv" appended and
-                // becomes the target of later Modify saves.
+                // Folder and name are split by hand at '\\'. The name, less a ".csv" it already
+                // ends in, gets ".csv" appended and becomes the target of later Modify saves.
                 string[] sArr = fullPath.Split('\\');
                 string str = sArr[sArr.Length - 1];
+                if (str.EndsWith(".csv", StringComparison.OrdinalIgnoreCase)) str = str.Substring(0, str.Length - 4);
                 path = string.Empty;
                 for (int i = 0; i < sArr.Length - 1; i++) path = path + sArr[i] + "\\";
                 configFile = str;

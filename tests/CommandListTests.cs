@@ -137,7 +137,7 @@ public class CommandListTests
             Assert.Equal(listed, Commands(form));
             form.Get<ListBox>("lstCmd").SelectedIndex = 1;
             Assert.Equal(second, Editors(form));
-            Dialog.FileName = saved + "2";
+            Dialog.FileName = saved + "2.csv";
             form.Press("btnSave");
         });
         Assert.Contains(",9600,N82,1,A,-1,1000,1000,$0A2,0A,Partial Match,", File.ReadAllText(saved + ".csv"));
