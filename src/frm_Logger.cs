@@ -1114,7 +1114,10 @@ namespace LANNOTRA
                     w.io.netAddress = 0;
                 }
                 else
+                {
                     w.io.slotLocate = -1;
+                    w.io.netAddress = (short)cboSlotList.SelectedIndex;
+                }
                 if (cboProtocol.SelectedIndex > 1)
                     w.io.useProtocol = 3;
                 else

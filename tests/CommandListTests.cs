@@ -66,11 +66,14 @@ public class CommandListTests
             AddTwo(form);
             form.Get<ListBox>("lstCmd").SelectedIndex = 0;
             form.Get<TextBox>("txtSendCmd").Text = "$012";
+            form.Get<ComboBox>("cboClientPort").SelectedIndex = 0;
+            form.Get<ComboBox>("cboSlotList").SelectedIndex = 2;
             form.Press("btnModify");
             Assert.Equal(new[] { "[0]$012==>!017060", "[1]$0A2==>0A" }, Commands(form));
         });
         string[] lines = File.ReadAllLines(file);
         Assert.Equal(3, lines.Length);
+        Assert.Equal("2", lines[1].Split(',')[5]);
         Assert.Equal("$012", lines[1].Split(',')[9]);
     }
 
