@@ -371,10 +371,11 @@ namespace LANNOTRA
                                     {
                                         EventCenter.Raise("Command String Format Error", e.Message);
                                         // A command that cannot be converted to Modbus bytes ends
-                                        // the whole run loop here, closing the log as the end of
-                                        // the loop does.
-                                        IOAPI.uart_Close(port);
+                                        // the whole run loop here, closing its port and, as the
+                                        // end of the loop does, the log.
+                                        IOAPI.uart_Close(logger.io.usePort);
                                         CloseLog();
+                                        runFlag = false;
                                         return;
                                     }
                                     // Receive buffer for doModbusCmd. ModbusByteToStr turns its
