@@ -875,6 +875,7 @@ namespace LANNOTRA
                 }
                 if (!chk)
                     cboSpan.SelectedIndex = 0;
+                cboCmpMode.SelectedIndex = w.compareMode;
                 txtSendCmd.Text = w.cmdPtn.cmd;
                 txtCmpResponse.Text = w.comparedStr;
                 btnModify.Enabled = true;

@@ -13,11 +13,11 @@ public class CommandListTests
     }
 
     /// <summary>
-    /// What the editors show: port, protocol, baud rate, format, checksum, address, timeout, delay, texts.
+    /// What the editors show: port, protocol, baud rate, format, checksum, address, timeout, delay, compare mode, texts.
     /// </summary>
     static string[] Editors(frm_Logger form)
     {
-        return new[] { "cboComport", "cboProtocol", "cboBaudrate", "cboFormat", "cboChecksum", "cboSlotList", "cboTimeout", "cboSpan" }
+        return new[] { "cboComport", "cboProtocol", "cboBaudrate", "cboFormat", "cboChecksum", "cboSlotList", "cboTimeout", "cboSpan", "cboCmpMode" }
             .Select(box => form.Get<ComboBox>(box).Text)
             .Concat(new[] { form.Get<TextBox>("txtSendCmd").Text, form.Get<TextBox>("txtCmpResponse").Text }).ToArray();
     }
@@ -47,9 +47,9 @@ public class CommandListTests
         {
             AddTwo(form);
             form.Get<ListBox>("lstCmd").SelectedIndex = 0;
-            Assert.Equal(new[] { "COM1", "DCON", "115200", "N,8,1", "Disable", "1[01h]", "100(ms)", "100(ms)", "$01M", "!017060" }, Editors(form));
+            Assert.Equal(new[] { "COM1", "DCON", "115200", "N,8,1", "Disable", "1[01h]", "100(ms)", "100(ms)", "Full Match", "$01M", "!017060" }, Editors(form));
             form.Get<ListBox>("lstCmd").SelectedIndex = 1;
-            Assert.Equal(new[] { "COM2", "Modbus ASCII", "9600", "N,8,2", "Enable", "10[0Ah]", "1000(ms)", "1000(ms)", "$0A2", "0A" }, Editors(form));
+            Assert.Equal(new[] { "COM2", "Modbus ASCII", "9600", "N,8,2", "Enable", "10[0Ah]", "1000(ms)", "1000(ms)", "Partial Match", "$0A2", "0A" }, Editors(form));
         });
     }
 
