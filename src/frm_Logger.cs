@@ -562,7 +562,8 @@ namespace LANNOTRA
 
                                 }
 
-                                if (ckLogToFile.Checked)
+                                // Only into the log opened at Start: checking the box later logs nothing.
+                                if (ckLogToFile.Checked && !fileClosed)
                                 {
                                     // Before switching, the name of the file just finished is
                                     // added to cboReportList so it can be viewed. The new file
@@ -625,9 +626,9 @@ namespace LANNOTRA
                     // work the loop does.
                     Application.DoEvents();
             }
-            // After stopping, the current file name is added to the report list unless it is
-            // already the selected entry.
-            if (cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
+            // After stopping, the current file name is added to the report list if a log was
+            // opened, unless it is already the selected entry.
+            if (fPattern.useLog != null && cboReportList.Text != fPattern.fileName + fPattern.fileStamp)
             {
                 cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);//將下一個回報檔名加到ReportList裏
                 reportCnt++;

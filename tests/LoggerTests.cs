@@ -195,6 +195,20 @@ public class LoggerTests
             Assert.Equal(log.Length - 1, rows.Length);
             int[] columns = { 2, 3, 4, 5, 6, 8, 9, 10, 11 };
             Assert.Equal(columns.Select(c => log[log.Length - 1][c]), rows[rows.Length - 1]);
+
+            // A run started without Log To File, the box checked during it, writes and lists no log.
+            form.Get<CheckBox>("ckFileName").Checked = false;
+            form.Get<TextBox>("txtFileName").Text = "nolog";
+            form.Get<CheckBox>("ckLogToFile").Checked = false;
+            using (Timer check = new Timer { Interval = 50 })
+            {
+                check.Tick += (s, e) => { check.Stop(); form.Get<CheckBox>("ckLogToFile").Checked = true; };
+                check.Start();
+                form.StartAndStop(300);
+            }
+            Assert.Single(form.Get<ComboBox>("cboReportList").Items);
+            form.Press("btnView");
+            Assert.Equal(rows.Length, form.Rows().Length);
         });
     }
 }
