@@ -35,13 +35,12 @@ namespace LANNOTRA {
     public class Logger_W32 : IPlugin {
         public void Execute(CIO io, bool ifOffline) {
             try {
-                frm_Logger dlg = new frm_Logger();
-                // The dialog result is not used; OK and Cancel both fall through to Dispose.
-                if (dlg.ShowDialog() == DialogResult.OK) {
+                // Disposed also when the form throws while loading or showing.
+                using (frm_Logger dlg = new frm_Logger()) {
+                    // The dialog result is not used; OK and Cancel both fall through to Dispose.
+                    if (dlg.ShowDialog() == DialogResult.OK) {
+                    }
                 }
-                // Dispose runs only when ShowDialog returns; if the form throws first, the catch
-                // reports the failure but the dialog is not disposed.
-                dlg.Dispose();
             } catch (Exception ex) {
                 // The event name is the module ID with "Load Form Failed" appended directly, with
                 // no separator, so a handler must match that exact concatenation.
