@@ -1268,8 +1268,10 @@ namespace LANNOTRA
                     strHexVal += "Full Match,";
                 else if (cmdLogger.compareMode == 1)
                     strHexVal += "Length Match,";
-                else
+                else if (cmdLogger.compareMode == 2)
                     strHexVal += "Partial Match,";
+                else
+                    strHexVal += "None,";
 
                 strCmdList.Add(strHexVal);
             }
@@ -1374,6 +1376,8 @@ namespace LANNOTRA
                                 li.compareMode = 0;
                             else if (ss[11] == "Length Match")
                                 li.compareMode = 1;
+                            else if (ss[11] == "None")
+                                li.compareMode = 3;
                             else
                                 li.compareMode = 2;
 
