@@ -800,15 +800,14 @@ namespace LANNOTRA
             if (index != -1)
             {
                 LogPattern w = loggerList[index];
-                // cntPort ends one below the item count, so it is -1 only when cboComport has no
-                // entries.
+                // A port missing from cboComport leaves the previous one selected, so it is reported.
                 int cntPort = -1;
                 foreach (string s in cboComport.Items)
                 {
                     cntPort++;
                     if ("COM" + w.io.usePort == s) cboComport.SelectedIndex = cntPort;
                 }
-                if (cntPort == -1)
+                if (cboComport.Text != "COM" + w.io.usePort)
                     MessageBox.Show("Can not find COM" + w.io.usePort, "Error");
                 if (w.io.useProtocol == 0)
                     cboProtocol.SelectedIndex = 0;
