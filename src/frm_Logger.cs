@@ -79,7 +79,7 @@ namespace LANNOTRA
             //初始化 event
             EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(OnConfigEvent);
             EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(OnExceptionMessage);
-            EventCenter.SearchingEvent += new EventCenter.SearchingProgressHandler(OnSearchChagneEvent);
+            EventCenter.SearchingEvent += new EventCenter.SearchingProgressHandler(OnSearchChangeEvent);
             EventCenter.FindIOEvent += new EventCenter.IOFoundEventHandler(OnSearchEvent);
             InitializeComponent();
         }
@@ -1519,7 +1519,7 @@ namespace LANNOTRA
                 // in the constructor.
                 EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
                 EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
-                EventCenter.SearchingEvent -= new EventCenter.SearchingProgressHandler(OnSearchChagneEvent);
+                EventCenter.SearchingEvent -= new EventCenter.SearchingProgressHandler(OnSearchChangeEvent);
                 EventCenter.FindIOEvent -= new EventCenter.IOFoundEventHandler(OnSearchEvent);
                 if (loggerList.Count > 0)
                 {
@@ -1643,7 +1643,7 @@ namespace LANNOTRA
             Utility.Utility.CloseCom(p);
         }
 
-        private void OnSearchChagneEvent(CIO io)
+        private void OnSearchChangeEvent(CIO io)
         {
             if (searchFlag)
             {
@@ -1938,7 +1938,7 @@ namespace LANNOTRA
             this.btnAdd = new System.Windows.Forms.Button();
             this.lstCmd = new System.Windows.Forms.ListBox();
             this.tbDataLogger = new System.Windows.Forms.TabControl();
-            this.tbLgger = new System.Windows.Forms.TabPage();
+            this.tbLogger = new System.Windows.Forms.TabPage();
             this.btnView = new System.Windows.Forms.Button();
             this.cboReportList = new System.Windows.Forms.ComboBox();
             this.lbFileInterval = new System.Windows.Forms.Label();
@@ -1952,7 +1952,7 @@ namespace LANNOTRA
             this.tbAbout.SuspendLayout();
             this.tbEditPage.SuspendLayout();
             this.tbDataLogger.SuspendLayout();
-            this.tbLgger.SuspendLayout();
+            this.tbLogger.SuspendLayout();
             this.SuspendLayout();
             // 
             // sbar
@@ -2491,7 +2491,7 @@ namespace LANNOTRA
             // tbDataLogger
             // 
             this.tbDataLogger.Controls.Add(this.tbEditPage);
-            this.tbDataLogger.Controls.Add(this.tbLgger);
+            this.tbDataLogger.Controls.Add(this.tbLogger);
             this.tbDataLogger.Controls.Add(this.tbAbout);
             this.tbDataLogger.Font = new System.Drawing.Font("PMingLiU", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 136);
             this.tbDataLogger.Location = new System.Drawing.Point(5, 4);
@@ -2500,28 +2500,28 @@ namespace LANNOTRA
             this.tbDataLogger.Size = new System.Drawing.Size(714, 408);
             this.tbDataLogger.TabIndex = 1;
             // 
-            // tbLgger
+            // tbLogger
             // 
-            this.tbLgger.Controls.Add(this.btnView);
-            this.tbLgger.Controls.Add(this.cboReportList);
-            this.tbLgger.Controls.Add(this.lbFileInterval);
-            this.tbLgger.Controls.Add(this.cboFileInterval);
-            this.tbLgger.Controls.Add(this.ckFileName);
-            this.tbLgger.Controls.Add(this.txtFileName);
-            this.tbLgger.Controls.Add(this.lbFileMode);
-            this.tbLgger.Controls.Add(this.cboFileMode);
-            this.tbLgger.Controls.Add(this.ckPause);
-            this.tbLgger.Controls.Add(this.ckLogToFile);
-            this.tbLgger.Controls.Add(this.ckErrorOnly);
-            this.tbLgger.Controls.Add(this.btnStop);
-            this.tbLgger.Controls.Add(this.btnStart);
-            this.tbLgger.Controls.Add(this.LV);
-            this.tbLgger.Location = new System.Drawing.Point(4, 23);
-            this.tbLgger.Name = "tbLgger";
-            this.tbLgger.Size = new System.Drawing.Size(706, 381);
-            this.tbLgger.TabIndex = 1;
-            this.tbLgger.Text = "Data Logger";
-            this.tbLgger.UseVisualStyleBackColor = true;
+            this.tbLogger.Controls.Add(this.btnView);
+            this.tbLogger.Controls.Add(this.cboReportList);
+            this.tbLogger.Controls.Add(this.lbFileInterval);
+            this.tbLogger.Controls.Add(this.cboFileInterval);
+            this.tbLogger.Controls.Add(this.ckFileName);
+            this.tbLogger.Controls.Add(this.txtFileName);
+            this.tbLogger.Controls.Add(this.lbFileMode);
+            this.tbLogger.Controls.Add(this.cboFileMode);
+            this.tbLogger.Controls.Add(this.ckPause);
+            this.tbLogger.Controls.Add(this.ckLogToFile);
+            this.tbLogger.Controls.Add(this.ckErrorOnly);
+            this.tbLogger.Controls.Add(this.btnStop);
+            this.tbLogger.Controls.Add(this.btnStart);
+            this.tbLogger.Controls.Add(this.LV);
+            this.tbLogger.Location = new System.Drawing.Point(4, 23);
+            this.tbLogger.Name = "tbLogger";
+            this.tbLogger.Size = new System.Drawing.Size(706, 381);
+            this.tbLogger.TabIndex = 1;
+            this.tbLogger.Text = "Data Logger";
+            this.tbLogger.UseVisualStyleBackColor = true;
             // 
             // btnView
             // 
@@ -2646,8 +2646,8 @@ namespace LANNOTRA
             this.tbEditPage.ResumeLayout(false);
             this.tbEditPage.PerformLayout();
             this.tbDataLogger.ResumeLayout(false);
-            this.tbLgger.ResumeLayout(false);
-            this.tbLgger.PerformLayout();
+            this.tbLogger.ResumeLayout(false);
+            this.tbLogger.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -2703,7 +2703,7 @@ namespace LANNOTRA
         private System.Windows.Forms.Button btnAdd;
         private System.Windows.Forms.ListBox lstCmd;
         private System.Windows.Forms.TabControl tbDataLogger;
-        private System.Windows.Forms.TabPage tbLgger;
+        private System.Windows.Forms.TabPage tbLogger;
         private System.Windows.Forms.CheckBox ckPause;
         private System.Windows.Forms.CheckBox ckLogToFile;
         private System.Windows.Forms.Label lbFileInterval;
