@@ -1233,46 +1233,46 @@ namespace LANNOTRA
             for (int i = 0; i < loggerList.Count; i++)
             {
                 LogPattern cmdLogger = loggerList[i];
-                string strHexVal = string.Empty;
-                strHexVal += "COM" + cmdLogger.io.usePort + ",";
+                string cmdLine = string.Empty;
+                cmdLine += "COM" + cmdLogger.io.usePort + ",";
                 if (cmdLogger.io.useProtocol == 0)
-                    strHexVal += "DCON,";
+                    cmdLine += "DCON,";
                 else if (cmdLogger.io.useProtocol == 1)
-                    strHexVal += "RTU,";
+                    cmdLine += "RTU,";
                 else if (cmdLogger.io.useProtocol == 3)
-                    strHexVal += "ASCII,";
+                    cmdLine += "ASCII,";
                 // Written as the rate number. btnLoad_Click maps it back to the code, and an
                 // unknown rate loads as code 6 (9600).
-                strHexVal += baud[cmdLogger.io.useBaudrate] + ",";
+                cmdLine += baud[cmdLogger.io.useBaudrate] + ",";
                 if (cmdLogger.io.useStopBit == 2)
-                    strHexVal += "N82,";
+                    cmdLine += "N82,";
                 else if (cmdLogger.io.useParity == 2)
-                    strHexVal += "E81,";
+                    cmdLine += "E81,";
                 else if (cmdLogger.io.useParity == 1)
-                    strHexVal += "O81,";
+                    cmdLine += "O81,";
                 else
-                    strHexVal += "N81,";
-                strHexVal += cmdLogger.io.useChecksum + ",";
+                    cmdLine += "N81,";
+                cmdLine += cmdLogger.io.useChecksum + ",";
                 // The address is written in hex and btnLoad_Click parses field 5 with base 16,
                 // e.g. address 10 is written "A".
-                strHexVal += cmdLogger.io.netAddress.ToString("X") + ",";
-                strHexVal += cmdLogger.io.slotLocate + ",";
-                strHexVal += cmdLogger.io.useTimeout + ",";
-                strHexVal += cmdLogger.nextCmdTicks + ",";
+                cmdLine += cmdLogger.io.netAddress.ToString("X") + ",";
+                cmdLine += cmdLogger.io.slotLocate + ",";
+                cmdLine += cmdLogger.io.useTimeout + ",";
+                cmdLine += cmdLogger.nextCmdTicks + ",";
                 // Fields are written without quoting. btnLoad_Click splits each line on every
                 // comma and reads fixed positions 0 to 11.
-                strHexVal += cmdLogger.cmdPtn.originalCmd + ",";
-                strHexVal += cmdLogger.comparedStr + ",";
+                cmdLine += cmdLogger.cmdPtn.originalCmd + ",";
+                cmdLine += cmdLogger.comparedStr + ",";
                 if (cmdLogger.compareMode == 0)
-                    strHexVal += "Full Match,";
+                    cmdLine += "Full Match,";
                 else if (cmdLogger.compareMode == 1)
-                    strHexVal += "Length Match,";
+                    cmdLine += "Length Match,";
                 else if (cmdLogger.compareMode == 2)
-                    strHexVal += "Partial Match,";
+                    cmdLine += "Partial Match,";
                 else
-                    strHexVal += "None,";
+                    cmdLine += "None,";
 
-                strCmdList.Add(strHexVal);
+                strCmdList.Add(cmdLine);
             }
             Log savelogger = new Log(path, fileName);
             savelogger.OpenOverwrite(strHeader);
@@ -1296,16 +1296,16 @@ namespace LANNOTRA
                 configFile = tempStr[0];
                 path = string.Empty;
                 for (int i = 0; i < sArr.Length - 1; i++) path = path + sArr[i] + "\\";
-                Log logger = new Log(path, configFile + ".csv");
-                List<string> tt = logger.ReadAll(-1, ',', 0, true);
+                Log configLog = new Log(path, configFile + ".csv");
+                List<string> lines = configLog.ReadAll(-1, ',', 0, true);
                 int cnt = 0;
                 // Needs the header plus at least one command line.
-                if (tt.Count > 1)
+                if (lines.Count > 1)
                 {//若讀取成功,則直接進行資料讀出.
                     loggerList = new List<LogPattern>();
                     lstCmd.Items.Clear();
 
-                    foreach (string s in tt)
+                    foreach (string s in lines)
                     {
                         if (cnt > 0)//跳過header
                         {
@@ -1823,11 +1823,11 @@ namespace LANNOTRA
                 
                 LV.Items.Clear();
 
-                Log savelogger = new Log(reportPath, str);
-                List<string> strCmdList = savelogger.ReadAll(-1,',',0,true);
-                strCmdList.RemoveAt(0);
+                Log reportLog = new Log(reportPath, str);
+                List<string> strRowList = reportLog.ReadAll(-1,',',0,true);
+                strRowList.RemoveAt(0);
                 int i = 0;
-                foreach(var item in strCmdList)
+                foreach(var item in strRowList)
                 {
                     string[] content = item.Split(',');
                     ListViewItem lvi = new ListViewItem();
@@ -1887,7 +1887,7 @@ namespace LANNOTRA
             this.sbar = new System.Windows.Forms.StatusBar();
             this.cboSpan = new System.Windows.Forms.ComboBox();
             this.cboTimeout = new System.Windows.Forms.ComboBox();
-            this.clmSpan = new System.Windows.Forms.ColumnHeader();
+            this.clmResponseTime = new System.Windows.Forms.ColumnHeader();
             this.clmResult = new System.Windows.Forms.ColumnHeader();
             this.cboSlotList = new System.Windows.Forms.ComboBox();
             this.btnModify = new System.Windows.Forms.Button();
@@ -2001,10 +2001,10 @@ namespace LANNOTRA
             this.cboTimeout.Size = new System.Drawing.Size(109, 23);
             this.cboTimeout.TabIndex = 156;
             // 
-            // clmSpan
+            // clmResponseTime
             // 
-            this.clmSpan.Text = "Response(ms)";
-            this.clmSpan.Width = 90;
+            this.clmResponseTime.Text = "Response(ms)";
+            this.clmResponseTime.Width = 90;
             // 
             // clmResult
             // 
@@ -2117,7 +2117,7 @@ namespace LANNOTRA
             this.clmCmd,
             this.clmRec,
             this.clmCmpStr,
-            this.clmSpan,
+            this.clmResponseTime,
             this.clmResult,
             this.clmSendCnt,
             this.clmErrorCnt,
@@ -2655,7 +2655,7 @@ namespace LANNOTRA
         private System.Windows.Forms.StatusBar sbar;
         private System.Windows.Forms.ComboBox cboSpan;
         private System.Windows.Forms.ComboBox cboTimeout;
-        private System.Windows.Forms.ColumnHeader clmSpan;
+        private System.Windows.Forms.ColumnHeader clmResponseTime;
         private System.Windows.Forms.ColumnHeader clmResult;
         private System.Windows.Forms.ComboBox cboSlotList;
         private System.Windows.Forms.Button btnModify;
