@@ -37,9 +37,7 @@ namespace LANNOTRA {
             try {
                 // Disposed also when the form throws while loading or showing.
                 using (frm_Logger dlg = new frm_Logger()) {
-                    // The dialog result is not used; OK and Cancel both fall through to Dispose.
-                    if (dlg.ShowDialog() == DialogResult.OK) {
-                    }
+                    dlg.ShowDialog();
                 }
             } catch (Exception ex) {
                 // The event name is the module ID with "Load Form Failed" appended directly, with

@@ -102,14 +102,11 @@ namespace LANNOTRA
             {
                 foreach (LogPattern t in loggerList)
                 {
-
-                    LogPattern useLogger = t;
-
                     try
                     {
-                        rt = IOAPI.uart_Open(useLogger.io.usePort, baud[useLogger.io.useBaudrate], (byte)useLogger.io.useDataBit,
-                                              (byte)useLogger.io.useParity, (byte)useLogger.io.useStopBit);
-                        sbar.Text = "Open COM Port " + useLogger.io.usePort + " OK";
+                        rt = IOAPI.uart_Open(t.io.usePort, baud[t.io.useBaudrate], (byte)t.io.useDataBit,
+                                              (byte)t.io.useParity, (byte)t.io.useStopBit);
+                        sbar.Text = "Open COM Port " + t.io.usePort + " OK";
                     }
                     catch (IOException ioe)
                     {
@@ -126,9 +123,8 @@ namespace LANNOTRA
                     foreach (LogPattern t in loggerList)
                     {
                         //連接埠開啟失敗時，將關閉已開啟的連接埠
-                        LogPattern useLogger = t;
-                        IOAPI.uart_Close(useLogger.io.usePort);
-                        sbar.Text = "Open COM Port " + useLogger.io.usePort + " Failed and Closed";
+                        IOAPI.uart_Close(t.io.usePort);
+                        sbar.Text = "Open COM Port " + t.io.usePort + " Failed and Closed";
                     }
                     return;
                 }
@@ -226,7 +222,6 @@ namespace LANNOTRA
             // Every data row follows this column order. btnView_Click reads the columns back by
             // position, so the header, the row building below and the viewer must change together.
             string strHeader = "Time,Command Index,COM,Command,Response Data,Compared Data,Response Time,Compare Mode,Result,Send Count,Compared Error Count,Timeout Count";
-            bool headerFlag = false;
 
             // The log file name is fileName immediately followed by this stamp, e.g. "Logger" +
             // "<month>_<day>_<hour>.csv".
@@ -235,14 +230,13 @@ namespace LANNOTRA
             string hourStamp = fPattern.fileStamp;
             int hourChanges = 0;
 
-            string path = string.Empty;
+            string path;
             int reportCnt = -1;
-            path = FileUtil.GetAppPath() + "log_report\\";
             //若回報檔名改變，則在report cobobox中加入新檔名項目
 
             if (ckLogToFile.Checked)
             {
-                path = FileUtil.GetAppPath() + "log_report\\" + fPattern.fileName + fPattern.fileStamp;
+                path = reportPath + fPattern.fileName + fPattern.fileStamp;
                 //fPattern.saveMode == 0 : overwrite to a new file. 
                 if (fPattern.saveMode == 0)
                 {
@@ -271,9 +265,6 @@ namespace LANNOTRA
                 loggerList[i] = logger;
             }
 
-            startTicks = 0;
-            timeSpan = 0;
-
             // This loop runs on the UI thread inside btnStart_Click and does not return until
             // runFlag is cleared. Stop, Pause and closing the form can only act through the
             // Application.DoEvents call at the end of each round.
@@ -296,12 +287,9 @@ namespace LANNOTRA
                         string[] arrStr = new string[6];
                         LogPattern logger = loggerList[i];
                         
-                        if(!headerFlag){
-                            headerFlag = true;
-                        }
                         logToFileStr += logTime + ",";
                         logToFileStr += i.ToString() + ",";
-                        startTicks = (long)timer.Value;
+                        startTicks = timer.Value;
                         logger.preTicks = timer.Value;
                         // A command with span -1 ("Send only one time") stays finished once sent.
                         logger.finished = logger.nextCmdTicks < 0 && logger.sendLoopCnt > 0;
@@ -682,12 +670,10 @@ namespace LANNOTRA
             SearchComportOption option = Utility.Utility.sOption;
 
             int portNum = option.portNumber;
-            string scanPort;
 
             foreach (var item in System.IO.Ports.SerialPort.GetPortNames())
             {
-                scanPort = item;
-                cboClientPort.Items.Add(scanPort);
+                cboClientPort.Items.Add(item);
             }
             int setting = 0;
             int comIndex = 0;
@@ -703,8 +689,7 @@ namespace LANNOTRA
                     {
                         foreach (var item in cboClientPort.Items)
                         {
-                            scanPort = (string)item;
-                            if (scanPort == "COM" + portNum)
+                            if ((string)item == "COM" + portNum)
                             {
                                 cboClientPort.SelectedIndex = comOrder;
                                 break;
@@ -723,9 +708,8 @@ namespace LANNOTRA
             comIndex = 0;
             foreach (var item in System.IO.Ports.SerialPort.GetPortNames())
             {
-                scanPort = item;
-                cboComport.Items.Add(scanPort);
-                if (scanPort == cboClientPort.Text) setting = comIndex;
+                cboComport.Items.Add(item);
+                if (item == cboClientPort.Text) setting = comIndex;
                 comIndex++;
             }
             cboComport.SelectedIndex = setting;
@@ -985,8 +969,7 @@ namespace LANNOTRA
             CmdParser.LoadSupportCmdName(io, nameContainer);
             foreach (string s in nameContainer)
             {
-                str = s;
-                cboCmdSelector.Items.Add(str);
+                cboCmdSelector.Items.Add(s);
             }
             // Selecting index 0 fills the command box through cboCmdSelector_SelectedIndexChanged.
             // LoadSupportCmdName must return at least one name, or this assignment throws.
@@ -1000,8 +983,7 @@ namespace LANNOTRA
         /// <param name="e"></param>
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            LogPattern w;
-            w = new LogPattern();
+            LogPattern w = new LogPattern();
             w.io = new CIO();
             w.io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
 
@@ -1703,8 +1685,7 @@ namespace LANNOTRA
                 CIO cIO = portIOList[lstID.SelectedIndex];
                 CmdDebug cmdDbg = new CmdDebug("");
                 if(cboCmdSelector.SelectedIndex !=-1){
-                    string str = cboCmdSelector.Items[cboCmdSelector.SelectedIndex].ToString();
-                    cmdDbg.cmdName = str;
+                    cmdDbg.cmdName = cboCmdSelector.Items[cboCmdSelector.SelectedIndex].ToString();
                     CmdParser.GetCmdByName(cIO, ref cmdDbg);
                 }
                 txtSendCmd.Text = cmdDbg.cmd;
@@ -1780,7 +1761,7 @@ namespace LANNOTRA
             // message.
             if (activated)
             {
-                MessageBox.Show(exceptionSource+"", msg);
+                MessageBox.Show(exceptionSource, msg);
             }
         }
 
