@@ -19,10 +19,10 @@ namespace LANNOTRA {
         /// <summary>
         /// Tick values are milliseconds from HiResTimer.Value.
         /// </summary>
-        public long     preTicks;       // Previous logging file, for check the file used or not.
+        public long     preTicks;       // When this command's last send began.
         public long     nextCmdTicks;   // Record next delay time.
         public String   comparedStr;    // Back comparison string.
-        public Int16    compareMode;    // Compare Method. front-end or back-end.
+        public Int16    compareMode;    // Compare Method: 0 full, 1 length, 2 partial match, 3 none.
         public CmdDebug cmdPtn;         // Parameter of command Structure.
         public UInt32   sendLoopCnt;    // Send command count.
         public Int16    errType;        // Error type.
